@@ -17,6 +17,9 @@ namespace SilverlightApplication1
         public MainPage()
         {
             InitializeComponent();
+            // The export handler is attached once, so every element of each export passes
+            // through it once.
+            grid.Exporting += grid_Exporting;
 
             // One Random instance serves every row, so the values keep advancing instead of
             // repeating, as fresh instances created in the same tick could.
@@ -163,8 +166,6 @@ namespace SilverlightApplication1
                 e.Background = System.Windows.Media.Colors.LightGray;
                 e.Height = 30;
             }
-
-            (sender as RadGridView).Exporting -= grid_Exporting;
         }
 
         /// <summary>
@@ -186,9 +187,6 @@ namespace SilverlightApplication1
             // that is in use ends up in the catch below.
             try
             {
-                // The export handler is attached before Export runs, so it sees every element
-                // Export raises.
-                grid.Exporting += grid_Exporting;
                 // ShowDialog returns a nullable bool; comparing with true treats both cancel
                 // (false) and null as no file chosen.
                 if (dialog.ShowDialog() == true)
