@@ -65,10 +65,10 @@ namespace System.Windows
                     MethodInfo set = TypeOf(element.GetDefaultNamespace(), owner[0]).GetMethod("Set" + owner[1]);
                     set.Invoke(null, new[] { target, ConvertTo(attribute.Value, set.GetParameters()[1].ParameterType) });
                 }
-                else if (target.GetType().GetEvent(name) is EventInfo handled)
+                else if (target.GetType().GetEvent(name) is EventInfo raised)
                 {
                     MethodInfo handler = component.GetType().GetMethod(attribute.Value, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-                    handled.AddEventHandler(target, handler.CreateDelegate(handled.EventHandlerType, component));
+                    raised.AddEventHandler(target, handler.CreateDelegate(raised.EventHandlerType, component));
                 }
                 else if (attribute.Value == "{Binding}")
                 {
